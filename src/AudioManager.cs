@@ -26,7 +26,7 @@ public class AudioManager : MonoBehaviour
 
     void Start()
     {
-
+        FadeInMusic();
     }
 
     public void PlayButtonClickSound()

@@ -206,7 +206,7 @@ public class CharacterSelection : MonoBehaviour
 
         SaveManager.Instance.state.coins -= vehicleStats[index].playerVehicleStats.unlockCost;
         SaveManager.Instance.UpdateState();
-        MenuManager.instance.SetValues();
+        SetProfileValues.instance.SetValues();
         CharacterUnlockCheck();
 
          Analytics.instance.UpdateEvent("UnlockChar");

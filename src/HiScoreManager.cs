@@ -10,6 +10,7 @@ public class HiScoreManager : MonoBehaviour
 	public Text hiscoreText;
 	void OnEnable()
 	{
+		StartCoroutine(SetPostion());
 	}
 
 	/// <summary>

@@ -108,7 +108,7 @@ public class SaveManager : MonoBehaviour
     {
         Save();
         Load();
-        MenuManager.instance.SetValues();
+        SetProfileValues.instance.SetValues();
     }
 
     public void Reset()

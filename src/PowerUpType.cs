@@ -1,0 +1,6 @@
+/// <summary>
+/// The kind of power-up a PowerUps object gives.
+/// </summary>
+public enum PowerUpType
+{
+}
