@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test launches the scene that example/ builds as if the game had just been started: a fresh
+/// save, fresh statics and a fixed seed. Web requests go to a board replacement on loopback.
+/// </summary>
+public abstract class GameTest
+{
+    protected static readonly Board board = new Board(0);
+
+    static GameTest()
+    {
+        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + board.Port);
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".json"));
+    }
+
+    protected GameTest()
+    {
+        PlayerPrefs.DeleteAll();
+        Launch();
+    }
+
+    /// <summary>
+    /// As a new process: the game's static fields start empty again.
+    /// </summary>
+    protected static void Launch()
+    {
+        foreach (Type type in typeof(Player).Assembly.GetTypes())
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (!field.IsLiteral && !field.IsInitOnly && !field.FieldType.IsValueType && field.FieldType != typeof(string))
+                {
+                    field.SetValue(null, null);
+                }
+            }
+        }
+        UnityEngine.Random.InitState(7);
+        Host.Launch();
+        Host.Wait(1f);
+    }
+
+    protected static SaveState State
+    {
+        get { return SaveManager.Instance.state; }
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds, failing after the given seconds of game frames.
+    /// </summary>
+    protected static void WaitUntil(Func<bool> condition, float seconds = 30f)
+    {
+        for (float t = 0; !condition(); t += Host.FrameTime)
+        {
+            Assert.True(t < seconds, "timed out");
+            Host.Wait(Host.FrameTime);
+        }
+    }
+
+    protected static GameObject Find(string name)
+    {
+        return Array.Find(UnityEngine.Object.FindObjectsOfType<Transform>(true), t => t.gameObject.name == name).gameObject;
+    }
+}
