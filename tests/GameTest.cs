@@ -65,6 +65,29 @@ public abstract class GameTest
         }
     }
 
+    /// <summary>
+    /// A save that has seen the tutorial and its first game over.
+    /// </summary>
+    protected static void SkipTutorial()
+    {
+        State.tutorialScreen = true;
+        State.tutorialGameOver = true;
+        SaveManager.Instance.UpdateState();
+    }
+
+    /// <summary>
+    /// The run lays only platforms of these pool tags.
+    /// </summary>
+    protected static void Track(params string[] tags)
+    {
+        Find("PlatformGenerator").GetComponent<PlatformGenerator>().platformTags = tags;
+    }
+
+    protected static float Z
+    {
+        get { return Player.instance.transform.position.z; }
+    }
+
     protected static GameObject Find(string name)
     {
         return Array.Find(UnityEngine.Object.FindObjectsOfType<Transform>(true), t => t.gameObject.name == name).gameObject;
