@@ -88,6 +88,33 @@ public abstract class GameTest
         get { return Player.instance.transform.position.z; }
     }
 
+    /// <summary>
+    /// What the game prints while the action runs.
+    /// </summary>
+    protected static string Output(Action action)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    /// <summary>
+    /// Plays a run on plain platforms with low obstacles until the vehicle hits one.
+    /// </summary>
+    protected static void Die()
+    {
+        WaitUntil(() => Player.instance.currentSpeed == 0, 60);
+    }
+
     protected static GameObject Find(string name)
     {
         return Array.Find(UnityEngine.Object.FindObjectsOfType<Transform>(true), t => t.gameObject.name == name).gameObject;
