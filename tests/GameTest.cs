@@ -14,11 +14,14 @@ using Xunit;
 /// </summary>
 public abstract class GameTest
 {
-    protected static readonly Board board = new Board(0);
+    /// <summary>
+    /// Points the game's requests at a board replacement of the test's choosing.
+    /// </summary>
+    protected static readonly WebProxy proxy = new WebProxy("http://127.0.0.1:" + new Board(0).Port);
 
     static GameTest()
     {
-        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + board.Port);
+        HttpClient.DefaultProxy = proxy;
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".json"));
     }
 
