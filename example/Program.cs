@@ -7,7 +7,7 @@ public static class Program
 {
     public static void Main()
     {
-        Host.realTime = System.Environment.GetEnvironmentVariable("FAST") == null;
+        Host.realTime = true;
         Host.Launch();
         Host.Wait(1f);
         string line;
