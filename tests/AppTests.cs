@@ -104,7 +104,15 @@ public class AppTests : GameTest
             Launch();
             Launch();
             Settle(board, "AppStartedAndroid5");
-            Assert.Equal(new[] { "AppStartedAndroid1", "AppStartedAndroid2", "AppStartedAndroid5", "UnlockChar" }, board.counts.Keys.OrderBy(k => k));
+            SkipTutorial();
+            Track("Platform", "Low");
+            Host.Click("Play");
+            Die();
+            Host.Wait(2.5f);
+            Host.Click("NoThanks");
+            Host.Click("Share");
+            Settle(board, "Share");
+            Assert.Equal(new[] { "AppStartedAndroid1", "AppStartedAndroid2", "AppStartedAndroid5", "Share", "UnlockChar" }, board.counts.Keys.OrderBy(k => k));
             Assert.All(board.counts.Values, count => Assert.Equal(1, count));
         }
         finally

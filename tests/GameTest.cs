@@ -111,7 +111,7 @@ public abstract class GameTest
     }
 
     /// <summary>
-    /// Plays a run on plain platforms with low obstacles until the vehicle hits one.
+    /// Runs frames until the vehicle has hit an obstacle and stopped.
     /// </summary>
     protected static void Die()
     {
