@@ -102,6 +102,8 @@ public class DeathTests : GameTest
         Host.Click("Restart");
         Assert.Equal(0, LevelManager.instance.score);
         Assert.False(GameOver.instance.gameOverGo.activeSelf);
+        Host.Wait(0.6f);
+        Assert.True(AudioManager.instance.music.volume >= 1);
         Assert.Equal(2, State.playCount);
 
         Die();
