@@ -304,7 +304,7 @@ public static class Scene
             Box(bridge.bridgeGo[i], Vector3.zero, new Vector3(6, 0.5f, 2), false, "Ground");
             Add<Rigidbody>(bridge.bridgeGo[i]).isKinematic = true;
         }
-        Obstacle(bridge.gameObject, new Vector3(0, -6, 0), new Vector3(6, 4, 20)).name = "Pit";
+        Obstacle(bridge.gameObject, new Vector3(0, -6, 10), new Vector3(6, 4, 40)).name = "Pit";
 
         DynamicPlatform wall = Trap(prefabs, "Wall", PlatformType.platformWall, pool);
         wall.wall = Obstacle(Holder(wall, "WallHolder", new Vector3(0, -18.75f, 5)), Vector3.zero, new Vector3(4, 2, 1));

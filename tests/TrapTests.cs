@@ -39,9 +39,28 @@ public class TrapTests : GameTest
         WaitUntil(() => Player.instance.currentSpeed == 0, 5);
     }
 
+    [Fact]
+    public void AVehicleThatFallsThroughTheFarEndOfABridgeDies()
+    {
+        SkipTutorial();
+        Track("Platform");
+        Host.Click("Play");
+        Track("Bridge");
+        DynamicPlatform bridge = null;
+        WaitUntil(() => (bridge = Next()) != null);
+        Track("Platform");
+        bridge.GetComponent<Collider>().enabled = false;
+        WaitUntil(() => Z > bridge.transform.position.z + 6);
+        foreach (GameObject piece in bridge.bridgeGo)
+        {
+            piece.GetComponent<Rigidbody>().isKinematic = false;
+        }
+        WaitUntil(() => Player.instance.currentSpeed == 0, 5);
+    }
+
     static DynamicPlatform Next()
     {
-        return UnityEngine.Object.FindObjectsOfType<DynamicPlatform>().Where(d => d.transform.position.z > Z + 10).OrderBy(d => d.transform.position.z).First();
+        return UnityEngine.Object.FindObjectsOfType<DynamicPlatform>().Where(d => d.transform.position.z > Z + 10).OrderBy(d => d.transform.position.z).FirstOrDefault();
     }
 
     static Transform Part(DynamicPlatform trap)
