@@ -96,7 +96,12 @@ public static class Host
 
     public static void Key(string name)
     {
-        EngineHost.PressKey(Enum.Parse<KeyCode>(name));
+        if (!Enum.TryParse(name, out KeyCode key) || key == KeyCode.None || key.ToString() != name)
+        {
+            Console.WriteLine("no key the game reads: " + name);
+            return;
+        }
+        EngineHost.PressKey(key);
         Wait(FrameTime);
     }
 
@@ -128,7 +133,16 @@ public static class Host
             case "release": Release(); break;
             case "key": Key(arg); break;
             case "focus": EngineHost.Focus(arg == "on"); break;
-            case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+            case "wait":
+                if (float.TryParse(arg, CultureInfo.InvariantCulture, out float seconds))
+                {
+                    Wait(seconds);
+                }
+                else
+                {
+                    Console.WriteLine("wait takes a number of seconds: " + line);
+                }
+                break;
             case "show": Show(); break;
             case "where": Where(arg); break;
             case "": break;
