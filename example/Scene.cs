@@ -154,6 +154,7 @@ public static class Scene
         PlatformGenerator generator = Add<PlatformGenerator>(Go("PlatformGenerator", game));
         generator.platformTags = new[] { "Platform", "Low", "High", "Coins", "Bridge", "Wall", "Blade", "Spike", "Rock", "Laser", "Gap" };
         generator.tutorialPlatformTags = new[] { "Tutorial", "Tutorial", "Low", "Tutorial", "High", "Tutorial", "Tutorial", "Spike", "Tutorial", "Coins", "Tutorial", "High", "Tutorial", "Tutorial", "Platform", "Platform" };
+        Obstacle(game, new Vector3(0, -200, 0), new Vector3(6, 40, 1e7f)).name = "Abyss";
 
         BGScroller scroller = Add<BGScroller>(Go("Background", game));
         Image[] backgrounds = { Add<Image>(scroller.gameObject), Add<Image>(Go("MenuBackground", menu)) };

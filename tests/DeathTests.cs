@@ -58,6 +58,7 @@ public class DeathTests : GameTest
         SaveManager.Instance.UpdateState();
         LevelManager.instance.coins = 1000;
         Die();
+        Track("Bridge");
         Host.Wait(2.5f);
         Assert.True(Host.Click("UseCoins"));
         Assert.Equal(500, State.coins);
