@@ -258,6 +258,7 @@ public class LocalizationManager : MonoBehaviour
 		endsIn = "ENDS IN";
 		connectingToTournament = "Connecting To Tournament...";
 		connectToInternetToEnterTournament = "Connect To Internet To Enter Tournament";			
+		signInInfo = "Sign In To Enter Tournament";
 		signIn = "SIGN IN";
 		claim = "CLAIM";
 		highscore = "HIGHSCORE";
@@ -363,6 +364,7 @@ public class LocalizationManager : MonoBehaviour
             endsIn = "종료";
             connectingToTournament = "토너먼트에 연결 중";
             connectToInternetToEnterTournament = "토너먼트에 참가하려면 인터넷에 연결하세요";
+            signInInfo = "토너먼트에 참가하려면 로그인하세요";
             signIn = "로그인";
             claim = "요구사항";
             highscore = "하이스코어";
@@ -467,6 +469,7 @@ public class LocalizationManager : MonoBehaviour
             endsIn = "结果";
             connectingToTournament = "连接比赛...";
             connectToInternetToEnterTournament = "连接互联网以进入比赛";
+            signInInfo = "登录以进入比赛";
             signIn = "登录";
             claim = "声明";
             highscore = "高分";
@@ -518,7 +521,7 @@ public class LocalizationManager : MonoBehaviour
             oneMoreChanceDescription = "你还有一次机会。 做好准备！";
             // The assignment order differs from the other languages. Each assignment is
             // independent, so the order has no effect.
-            skip = "跳跃";
+            skip = "跳过";
             replay = "重播";
             cancel = "取消";
             tutorialReplay = "您确定要重播本教程吗？";
@@ -572,6 +575,7 @@ public class LocalizationManager : MonoBehaviour
             endsIn = "位になる";
             connectingToTournament = "トーナメントに参加する";
             connectToInternetToEnterTournament = "ネットに繋いでオンライントーナメントに参加する";
+            signInInfo = "サインインしてオンライントーナメントに参加する";
             signIn = "サインイン";
             claim = "勝ち取る";
             highscore = "ハイスコア";

@@ -90,9 +90,13 @@ public class RulesTests : GameTest
     }
 
     [Fact]
-    public void GetStringFallsBackToEmptyForAKeyWithoutText()
+    public void GetStringGivesEachKeyItsTextAndFallsBackToEmptyForAKeyWithoutText()
     {
         Assert.Equal("START", LocalizationManager.instance.GetString(StaticTextKey.start));
+        foreach (StaticTextKey key in System.Enum.GetValues(typeof(StaticTextKey)))
+        {
+            Assert.False(string.IsNullOrEmpty(LocalizationManager.instance.GetString(key)), key.ToString());
+        }
         Assert.Equal(string.Empty, LocalizationManager.instance.GetString((StaticTextKey)999));
     }
 
