@@ -93,7 +93,7 @@ public class LevelManager : MonoBehaviour {
 				// offset, moved back 240 units per character index.
 				float yValue = tournamentScreen.globalPlayers[i].finalscore / 10 * 20 + 50; 
 				yValue += (40 * (tournamentScreen.globalPlayers[i].finalscore / 100));
-				yValue -= (SaveManager.Instance.state.characterSelected * 240);
+				yValue -= (PlayerManager.instance.characterSelected * 240);
 				rankGo.transform.localPosition = new Vector3(-2.5f , 0.55f , yValue);
 				rankGo.transform.localEulerAngles = new Vector3 (0, -90, 0);
 				rankGo.GetComponent<RankPrefab> ().SetRank (tournamentScreen.globalPlayers[i].rank, tournamentScreen.globalPlayers[i].name,tournamentScreen.globalPlayers[i].carid);

@@ -59,6 +59,7 @@ public class PlayerManager : MonoBehaviour
         }
         else
         {
+            characterSelected = 0;
             go = Instantiate(characters[0], transform.position, Quaternion.identity);
         }
 
