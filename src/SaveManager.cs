@@ -117,6 +117,7 @@ public class SaveManager : MonoBehaviour
         {
             PlayerPrefs.DeleteKey("system");
         }
+        state = new SaveState();
     }
 
     /// <summary>
