@@ -41,6 +41,7 @@ public class Analytics : MonoBehaviour
         yield return new WaitForSecondsRealtime(300);
         timerCount++;
         UpdateEvent("Mins" + (5 * timerCount));
+        StartCoroutine(Timer());
     }
 
 	public void UpdateAppStarted()
