@@ -5,6 +5,7 @@ using UnityEngine;
 public class CameraShake : MonoBehaviour
 {
 	public static CameraShake instance;
+	private Vector3 originalPos;
 
 	private void Awake()
 	{
@@ -15,7 +16,7 @@ public class CameraShake : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-
+		originalPos = transform.localPosition;
 	}
 
 	public void Shake(float duration, float magnitude)
@@ -25,7 +26,6 @@ public class CameraShake : MonoBehaviour
 
 	IEnumerator ShakeCo(float duration, float magnitude)
 	{
-		Vector3 originalPos = transform.localPosition;
 		float timer = 0f;
 		while (timer < duration)
 		{
