@@ -117,6 +117,6 @@ public class AdManager : MonoBehaviour
 	public void TryVehicle()
 	{
 		AudioManager.instance.PlayCoolSound();
-		CharacterSelection.instance.OnTryAdCompleted(); ;
+		CharacterSelection.instance.OnTryAdCompleted();
 	}
 }

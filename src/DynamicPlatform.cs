@@ -114,8 +114,7 @@ public class DynamicPlatform : MonoBehaviour
         {
             // The stored start and end are swapped in place, so the laser's direction depends on
             // earlier enables as well as this roll.
-            float num = UnityEngine.Random.Range(0, 100);
-            if (num > 50f)
+            if (Random.Range(0, 100) > 50)
             {
                 float tempPos = laserStartPt;
                 laserStartPt = laserEndPt;
@@ -237,7 +236,6 @@ public class DynamicPlatform : MonoBehaviour
     IEnumerator MoveBlade()
     {
         float timer = 0;
-        int num = Random.Range(0, 100);
         while (timer <= moveBladeTime)
         {
             timer += Time.deltaTime;

@@ -291,7 +291,6 @@ public class GameOver : MonoBehaviour
 
 		// Moves to the next, more expensive chance tier.
 		chanceCount++;
-		float posz = Player.instance.transform.position.z + 10;
 		Player.instance.DestroyGo ();
 
 		PlatformGenerator.instance.Init ();

@@ -14,7 +14,6 @@ public class Purchaser : MonoBehaviour, IStoreListener
 	public List<Product> productsList;
 	IAppleExtensions m_AppleExtensions;
     IGooglePlayStoreExtensions m_GooglePlayStoreExtensions;
-    static Action<bool> ho;
 
 
 	public static string kProductIDConsumablePack1 = "com.spiel.bike.pack1";
