@@ -121,9 +121,9 @@ public class ChallengeManager : MonoBehaviour
             completeChallengeCount = baseCoins * challengeLevel;
         }
 
-        // Both values are cast to float to avoid integer division. The result is 0 when nothing is
+        // The count is cast to float to avoid integer division. The result is 0 when nothing is
         // done yet and 1 when complete.
-        challengeBar.fillAmount = (float)currentChallengeCount / (float)completeChallengeCount;
+        challengeBar.fillAmount = (float)currentChallengeCount / completeChallengeCount;
         // Reward is coinsReward*(level*10 + stage). With 10, level 1 and stage 2 this gives 10*12
         // = 120 coins.
         coinText.text = LocalizationManager.reward + "  " + (coinsReward * ((challengeLevel * 10) + challengeStage)).ToString();
@@ -179,7 +179,7 @@ public class ChallengeManager : MonoBehaviour
         {
             challengeText.text = coinString + "  " + currentChallengeCount + "/" + (baseCoins * challengeLevel);
         }
-        challengeBar.fillAmount = (float)currentChallengeCount / (float)completeChallengeCount;
+        challengeBar.fillAmount = (float)currentChallengeCount / completeChallengeCount;
     }
 
     /// <summary>

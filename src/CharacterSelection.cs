@@ -158,7 +158,7 @@ public class CharacterSelection : MonoBehaviour
         nameText.text = vehicleStats[index].playerVehicleStats.vehicleName;
         costText.text = vehicleStats[index].playerVehicleStats.unlockCost.ToString();
         boostPercentText.text = vehicleStats[index].playerVehicleStats.boostPercent.ToString()+"x";
-        boostBar.fillAmount = (float)vehicleStats[index].playerVehicleStats.boostPercent/ (float)vehicleStats[vehicleStats.Length-1].playerVehicleStats.boostPercent;
+        boostBar.fillAmount = (float)vehicleStats[index].playerVehicleStats.boostPercent/ vehicleStats[vehicleStats.Length-1].playerVehicleStats.boostPercent;
 
         if (SaveManager.Instance.IsCharacterUnlocked(index))
         {
