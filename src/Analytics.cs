@@ -83,8 +83,8 @@ public class Analytics : MonoBehaviour
         {
             if (string.IsNullOrEmpty(www.error))
             {
-                string[] stockData = www.text.Split(new char[] { '|' });
-                i = int.Parse(stockData[1]);
+                string[] entry = www.text.Split(new char[] { '|' });
+                i = int.Parse(entry[1]);
                 i++;
             }
 

@@ -91,10 +91,10 @@ public class LevelManager : MonoBehaviour {
 				GameObject rankGo = ObjectsPooler.instance.InstantiatePooledObject ("Ranks", spawnPos, Quaternion.identity);
 				// Same integer mapping as the high-score marker but with 40 per hundred and a 50
 				// offset, moved back 240 units per character index.
-				float yValue = tournamentScreen.globalPlayers[i].finalscore / 10 * 20 + 50; 
-				yValue += (40 * (tournamentScreen.globalPlayers[i].finalscore / 100));
-				yValue -= (PlayerManager.instance.characterSelected * 240);
-				rankGo.transform.localPosition = new Vector3(-2.5f , 0.55f , yValue);
+				float zValue = tournamentScreen.globalPlayers[i].finalscore / 10 * 20 + 50; 
+				zValue += (40 * (tournamentScreen.globalPlayers[i].finalscore / 100));
+				zValue -= (PlayerManager.instance.characterSelected * 240);
+				rankGo.transform.localPosition = new Vector3(-2.5f , 0.55f , zValue);
 				rankGo.transform.localEulerAngles = new Vector3 (0, -90, 0);
 				rankGo.GetComponent<RankPrefab> ().SetRank (tournamentScreen.globalPlayers[i].rank, tournamentScreen.globalPlayers[i].name,tournamentScreen.globalPlayers[i].carid);
 				prevScore = tournamentScreen.globalPlayers[i].finalscore;

@@ -39,9 +39,9 @@ public class SceneColor : MonoBehaviour
         startIndex = Random.Range(0, platformColors.Length);
         index = startIndex;
         SetScene();
-        // br is set after SetScene, so this first call advances from br's default of 0 and later
-        // calls advance from this random start.
-        br = Random.Range(0, backgroundSprites.Length);
+        // backgroundSpriteIndex is set after SetScene, so this first call advances from its default
+        // of 0 and later calls advance from this random start.
+        backgroundSpriteIndex = Random.Range(0, backgroundSprites.Length);
     }
 
     public void SetScene()
@@ -70,14 +70,14 @@ public class SceneColor : MonoBehaviour
         menuCam.backgroundColor = backgroundColors[index];
         
 
-        br++;
-        if (br > backgroundSprites.Length - 1)
+        backgroundSpriteIndex++;
+        if (backgroundSpriteIndex > backgroundSprites.Length - 1)
         {
-            br = 0;
+            backgroundSpriteIndex = 0;
         }
         for (int i = 0; i < backgroundImage.Length; i++)
         {
-            backgroundImage[i].sprite = backgroundSprites[br];
+            backgroundImage[i].sprite = backgroundSprites[backgroundSpriteIndex];
         }
     }
 
@@ -118,5 +118,5 @@ public class SceneColor : MonoBehaviour
         }
     }
 
-    private int br;
+    private int backgroundSpriteIndex;
 }
